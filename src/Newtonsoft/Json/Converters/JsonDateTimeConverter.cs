@@ -1,0 +1,108 @@
+using System;
+using System.Data.SqlTypes;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+
+namespace Newtonsoft.Json.Converters
+{
+    /// <summary>
+    /// Reads dates from JSON null, native dates, Unix seconds or milliseconds (number or numeric
+    /// string) and date strings; writes them as "yyyy-MM-dd HH:mm:ss" local text.
+    /// </summary>
+    internal class JsonDateTimeConverter : DateTimeConverterBase
+    {
+        private const String REGEX_NUMBERIC = "^[+-]?[0-9]+$";
+
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            if (reader.TokenType == JsonToken.Null)
+                return null;
+
+            if (reader.TokenType == JsonToken.Date)
+                return ((DateTime) reader.Value).ToLocalTime();
+
+            if (reader.TokenType == JsonToken.Integer)
+            {
+                var ticks = (long) (reader.Value ?? 0L);
+                return ToDateTime(ticks);
+            }
+
+            if (reader.TokenType == JsonToken.String)
+            {
+                //Nullable date properties return this on empty date value
+                var helper = reader.Value.ToString();
+                // Blank strings map to SqlDateTime.MinValue (1753-01-01), not null, so callers see
+                // a sentinel date instead of an absent one.
+                if (string.IsNullOrWhiteSpace(helper))
+                    return SqlDateTime.MinValue.Value;
+                if (IsNumeric(helper))
+                {
+                    var ticks = Convert.ToInt64(helper);
+                    return ToDateTime(ticks);
+                }
+                else
+                {
+                    var result = SqlDateTime.MinValue.Value;
+                    if (DateTime.TryParse(helper, CultureInfo.CurrentCulture.DateTimeFormat,
+                        DateTimeStyles.AssumeLocal, out result))
+                        return result.ToLocalTime();
+                    // On a failed parse TryParse leaves result at default(DateTime), not
+                    // SqlDateTime.MinValue, so unparseable text yields 0001-01-01.
+                    return result;
+                }
+            }
+
+            // Any other token type (boolean, float, object) also falls back to
+            // SqlDateTime.MinValue rather than throwing.
+            return SqlDateTime.MinValue.Value;
+        }
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            var valStr = string.Empty;
+
+            if (value is DateTime)
+            {
+                var dt = (DateTime) value;
+                // Dates earlier than SqlDateTime.MinValue are raised to it, so DateTime.MinValue
+                // is written as 1753-01-01 00:00:00.
+                if (dt < SqlDateTime.MinValue.Value)
+                    dt = SqlDateTime.MinValue.Value;
+                valStr = dt.ToString("yyyy-MM-dd HH:mm:ss");
+            }
+            else if (value is DateTimeOffset)
+            {
+                var dt = (DateTimeOffset) value;
+                if (dt.DateTime < SqlDateTime.MinValue.Value)
+                    dt = SqlDateTime.MinValue.Value;
+                // The offset is dropped; only the wall-clock part is written.
+                valStr = dt.DateTime.ToString("yyyy-MM-dd HH:mm:ss");
+            }
+            else
+            {
+                throw new Exception("时间格式错误.2");
+            }
+
+            writer.WriteValue(valStr);
+        }
+
+        private Boolean IsNumeric(String helper)
+        {
+            Regex regex = new Regex(REGEX_NUMBERIC);
+            return regex.IsMatch(helper);
+        }
+
+        private DateTime ToDateTime(long ticks)
+        {
+            // More than 10 digits is read as milliseconds, otherwise seconds: 1700000000 is
+            // seconds, 1700000000000 is milliseconds. A leading minus sign counts toward the
+            // length.
+            var dt = ticks.ToString().Length > 10
+                ? DateTimeOffset.FromUnixTimeMilliseconds(ticks)
+                : DateTimeOffset.FromUnixTimeSeconds(ticks);
+            return dt.ToLocalTime().DateTime;
+        }
+
+    }
+}
