@@ -246,7 +246,7 @@ namespace VelraTro.Security.Upstream.QG
                 }
 
 
-                var jobj = JObject.FromObject(result.Data);
+                var jobj = JObject.Parse(result.Data);
                 if (jobj != null)
                 {
                     int? status = jobj["status"]?.Value<int>();
@@ -399,6 +399,23 @@ namespace VelraTro.Security.Upstream.QG
             SetRequestProject(requestInfo, auth);
             var result = await client.ExecuteAsyc<ResponseResult>(requestInfo, JsonSettings);
             return result;
+        }
+
+        /// <summary>
+        /// Sends the request and copies the answer; Data holds the text of the answer's data: the
+        /// string itself, or the JSON text of an object.
+        /// </summary>
+        private async Task<UpstreamResultMessage> RequestServer(RequestData request, AuthInfo auth)
+        {
+            var response = await RequestServerAsync(request, auth);
+            var data = response.Data as JToken;
+            return new UpstreamResultMessage
+            {
+                IsSuccessful = response.IsSuccessful,
+                Code = response.Code,
+                Message = response.Message,
+                Data = data == null ? response.Data?.ToString() : (data.Type == JTokenType.String ? data.Value<string>() : data.ToString(Formatting.None))
+            };
         }
 
         private async Task<UpstreamResultMessage> AsyncHandleResultForQuery(string data, AuthInfo auth)

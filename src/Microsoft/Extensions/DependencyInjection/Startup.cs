@@ -1,5 +1,8 @@
+using System;
+using System.Linq;
 using System.Net;
 using VelraTro.AutoMapper;
+using VelraTro.Security.Upstream.Abstractions;
 using VelraTro.Security.Upstream.QG;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using Newtonsoft.Json;
@@ -29,5 +32,20 @@ namespace Microsoft.Extensions.DependencyInjection
             HttpStatusCode.ServiceUnavailable, // 503
             HttpStatusCode.GatewayTimeout // 504
         };
+
+        /// <summary>
+        /// Registers the QG provider with its named HttpClient, which retries transient failures
+        /// and the status codes above a few times with a short back-off.
+        /// </summary>
+        public static IServiceCollection AddQGRealNameService(this IServiceCollection services)
+        {
+            services.AddHttpClient(RealNameService.ProviderName)
+                .AddPolicyHandler(HttpPolicyExtensions.HandleTransientHttpError()
+                    .OrResult(response => httpStatusCodesWorthRetrying.Contains(response.StatusCode))
+                    .WaitAndRetryAsync(3, retryAttempt => TimeSpan.FromMilliseconds(200 * retryAttempt)));
+            services.TryAddEnumerable(ServiceDescriptor.Transient<BaseRealNameService, RealNameService>());
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<AutoMapperConfiguration, AutoMapperConfigure>());
+            return services;
+        }
     }
 }
