@@ -408,13 +408,12 @@ namespace VelraTro.Security.Upstream.QG
         private async Task<UpstreamResultMessage> RequestServer(RequestData request, AuthInfo auth)
         {
             var response = await RequestServerAsync(request, auth);
-            var data = response.Data as JToken;
             return new UpstreamResultMessage
             {
                 IsSuccessful = response.IsSuccessful,
                 Code = response.Code,
                 Message = response.Message,
-                Data = data == null ? response.Data?.ToString() : (data.Type == JTokenType.String ? data.Value<string>() : data.ToString(Formatting.None))
+                Data = response.Data is JToken data ? data.ToString(Formatting.None) : response.Data?.ToString()
             };
         }
 
