@@ -346,6 +346,7 @@ namespace VelraTro.Security.Upstream.QG
                     {
                         using (var httpResponseMessage = await client.SendAsync(httpRequestMessage))
                         {
+                            httpResponseMessage.EnsureSuccessStatusCode();
                             var bytes = await httpResponseMessage.Content.ReadAsByteArrayAsync();
                             result = Convert.ToBase64String(bytes);
                         }

@@ -30,7 +30,7 @@ namespace VelraTro.Security.Upstream.QG.Common
 
             string lowerStr = str.ToLower();
 
-            var sha256 = SHA256.Create();
+            using var sha256 = SHA256.Create();
             var sha256Result = sha256.ComputeHash(Encoding.UTF8.GetBytes(lowerStr));
             var resultStr = ConvertBinaryToHexValueString(sha256Result);
 
@@ -91,8 +91,8 @@ namespace VelraTro.Security.Upstream.QG.Common
                 IV = IV,
                 KeySize = 256,
                 BlockSize = 128,
-                Mode = CipherMode.CBC,
-                Padding = PaddingMode.PKCS7
+                Mode = mode,
+                Padding = padding
             };
 
             using ICryptoTransform transform = rDel.CreateEncryptor(bytes, IV);
@@ -126,8 +126,8 @@ namespace VelraTro.Security.Upstream.QG.Common
                 IV = IV,
                 KeySize = 256,
                 BlockSize = 128,
-                Mode = CipherMode.CBC,
-                Padding = PaddingMode.PKCS7
+                Mode = mode,
+                Padding = padding
             };
 
             using ICryptoTransform transform = rDel.CreateDecryptor(bytes, IV);

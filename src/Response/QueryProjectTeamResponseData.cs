@@ -4,8 +4,7 @@ namespace VelraTro.Security.Upstream.QG.Response
     using Newtonsoft.Json;
 
     /// <summary>
-    /// Query result for a project team; the leader name and phone are typed int here, so
-    /// non-numeric values from the platform fail to deserialise.
+    /// Query result for a project team; the leader name and phone are read as text.
     /// </summary>
     public class QueryProjectTeamResponseData:AddProjectTeamModel
     {
@@ -18,11 +17,11 @@ namespace VelraTro.Security.Upstream.QG.Response
         /// 班组长姓名
         /// </summary>
         [JsonProperty("teamLeaderName")]
-        public int TeamLeaderName { get; set; }
+        public string TeamLeaderName { get; set; }
         /// <summary>
         /// 班组长联系电话
         /// </summary>
         [JsonProperty("teamLeaderPhone")]
-        public int TeamLeaderPhone { get; set; }
+        public string TeamLeaderPhone { get; set; }
     }
 }

@@ -20,12 +20,12 @@ namespace Newtonsoft.Json.Converters
                 return null;
 
             if (reader.TokenType == JsonToken.Date)
-                return ((DateTime) reader.Value).ToLocalTime();
+                return ToObjectType(reader.Value is DateTimeOffset offset ? offset.LocalDateTime : ((DateTime) reader.Value).ToLocalTime(), objectType);
 
             if (reader.TokenType == JsonToken.Integer)
             {
                 var ticks = (long) (reader.Value ?? 0L);
-                return ToDateTime(ticks);
+                return ToObjectType(ToDateTime(ticks), objectType);
             }
 
             if (reader.TokenType == JsonToken.String)
@@ -35,27 +35,27 @@ namespace Newtonsoft.Json.Converters
                 // Blank strings map to SqlDateTime.MinValue (1753-01-01), not null, so callers see
                 // a sentinel date instead of an absent one.
                 if (string.IsNullOrWhiteSpace(helper))
-                    return SqlDateTime.MinValue.Value;
+                    return ToObjectType(SqlDateTime.MinValue.Value, objectType);
                 if (IsNumeric(helper))
                 {
                     var ticks = Convert.ToInt64(helper);
-                    return ToDateTime(ticks);
+                    return ToObjectType(ToDateTime(ticks), objectType);
                 }
                 else
                 {
                     var result = SqlDateTime.MinValue.Value;
                     if (DateTime.TryParse(helper, CultureInfo.CurrentCulture.DateTimeFormat,
                         DateTimeStyles.AssumeLocal, out result))
-                        return result.ToLocalTime();
-                    // On a failed parse TryParse leaves result at default(DateTime), not
-                    // SqlDateTime.MinValue, so unparseable text yields 0001-01-01.
-                    return result;
+                        return ToObjectType(result.ToLocalTime(), objectType);
+                    // On a failed parse TryParse leaves result at default(DateTime), so unparseable
+                    // text returns SqlDateTime.MinValue itself.
+                    return ToObjectType(SqlDateTime.MinValue.Value, objectType);
                 }
             }
 
             // Any other token type (boolean, float, object) also falls back to
             // SqlDateTime.MinValue rather than throwing.
-            return SqlDateTime.MinValue.Value;
+            return ToObjectType(SqlDateTime.MinValue.Value, objectType);
         }
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
@@ -102,6 +102,14 @@ namespace Newtonsoft.Json.Converters
                 ? DateTimeOffset.FromUnixTimeMilliseconds(ticks)
                 : DateTimeOffset.FromUnixTimeSeconds(ticks);
             return dt.ToLocalTime().DateTime;
+        }
+
+        /// <summary>Gives a DateTimeOffset for an offset-typed property, else the DateTime itself.</summary>
+        private static object ToObjectType(DateTime value, Type objectType)
+        {
+            if (objectType == typeof(DateTimeOffset) || objectType == typeof(DateTimeOffset?))
+                return new DateTimeOffset(value);
+            return value;
         }
 
     }
