@@ -3,6 +3,7 @@ using VelraTro.Security.Model;
 using VelraTro.Security.Model.Enums;
 using VelraTro.Security.Model.Labor;
 using VelraTro.Security.Upstream.Abstractions;
+using VelraTro.Security.Upstream.QG.Common;
 using VelraTro.Security.Upstream.QG.Model;
 using VelraTro.Security.Upstream.QG.Request;
 using VelraTro.Security.Upstream.QG.Response;
@@ -115,7 +116,7 @@ namespace VelraTro.Security.Upstream.QG
                                     Address = corp.Address,
                                     LegalMan = corp.LegalRepresentative,
                                     LegalManIDCardType = "01", // 目前法人只支持身份证
-                                    LegalManIDCardNumber = VelraTro.Security.Upstream.QG.Common.EncriptionHelper.Encrypt(corp.LegalPersonIdCard, newAuth.AppSecret, CipherMode.CBC, PaddingMode.PKCS7),
+                                    LegalManIDCardNumber = EncriptionHelper.Encrypt(corp.LegalPersonIdCard, newAuth.AppSecret, CipherMode.CBC, PaddingMode.PKCS7),
                                     RegCapital = corp.RegisteredCapital,
                                     EstablishDate = corp.FoundedDate.ToString("yyyy-MM-dd").Value(),
                                     OfficePhone = corp.OfficePhone,
@@ -165,7 +166,7 @@ namespace VelraTro.Security.Upstream.QG
                                     ExitTime = corp.ExitTime.ToString("yyyy-MM-dd HH:mm:ss").Value(),
                                     PmName = corp.PMName,
                                     PmIDCardType = "01",
-                                    PmIDCardNumber = VelraTro.Security.Upstream.QG.Common.EncriptionHelper.Encrypt(corp.PMIdCard, newAuth.AppSecret, CipherMode.CBC, PaddingMode.PKCS7),
+                                    PmIDCardNumber = EncriptionHelper.Encrypt(corp.PMIdCard, newAuth.AppSecret, CipherMode.CBC, PaddingMode.PKCS7),
                                     PmPhone = corp.PMPhone,
                                     BankInfos = new List<BankInfo>()
                                 };
@@ -394,9 +395,9 @@ namespace VelraTro.Security.Upstream.QG
                 Timestamp = DateTime.Now.ToString("yyyyMMddHHmmss"),
                 Version = "1.0"
             };
-            requestInfo.Corpsign = VelraTro.Security.Upstream.QG.Common.EncriptionHelper.BuildCorpSign(auth.OrgOutId, requestInfo.Timestamp, auth.AppSecret);
+            requestInfo.Corpsign = EncriptionHelper.BuildCorpSign(auth.OrgOutId, requestInfo.Timestamp, auth.AppSecret);
             // Sign is built after Corpsign is set, so the SHA-256 signature can cover Corpsign.
-            requestInfo.Sign = VelraTro.Security.Upstream.QG.Common.EncriptionHelper.BuildSHA256Sign(requestInfo, auth.AppSecret);
+            requestInfo.Sign = EncriptionHelper.BuildSHA256Sign(requestInfo, auth.AppSecret);
             SetRequestProject(requestInfo, auth);
             var result = await client.ExecuteAsyc<ResponseResult>(requestInfo, JsonSettings);
             return result;

@@ -73,7 +73,7 @@ namespace VelraTro.Security.Upstream.QG.Common
         /// <param name="padding"></param>
         /// <param name="strKey"></param>
         /// <returns></returns>
-        public static string Encrypt(string plainText, string strKey, System.Security.Cryptography.CipherMode mode = System.Security.Cryptography.CipherMode.CBC, System.Security.Cryptography.PaddingMode padding = System.Security.Cryptography.PaddingMode.PKCS7)
+        public static string Encrypt(string plainText, string strKey, CipherMode mode = CipherMode.CBC, PaddingMode padding = PaddingMode.PKCS7)
         {
             if (string.IsNullOrEmpty(plainText))
             {
@@ -108,7 +108,7 @@ namespace VelraTro.Security.Upstream.QG.Common
         /// <param name="strKey"></param>
         /// <param name="padding"></param>
         /// <returns></returns>
-        public static string Decrypt(string encryptedText, string strKey, System.Security.Cryptography.CipherMode mode = System.Security.Cryptography.CipherMode.CBC, System.Security.Cryptography.PaddingMode padding = System.Security.Cryptography.PaddingMode.PKCS7)
+        public static string Decrypt(string encryptedText, string strKey, CipherMode mode = CipherMode.CBC, PaddingMode padding = PaddingMode.PKCS7)
         {
             if (string.IsNullOrEmpty(encryptedText))
             {
