@@ -12,7 +12,7 @@ namespace Newtonsoft.Json.Converters
     /// </summary>
     internal class JsonDateTimeConverter : DateTimeConverterBase
     {
-        private const String REGEX_NUMBERIC = "^[+-]?[0-9]+$";
+        private const String REGEX_NUMERIC = "^[+-]?[0-9]+$";
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
@@ -24,27 +24,27 @@ namespace Newtonsoft.Json.Converters
 
             if (reader.TokenType == JsonToken.Integer)
             {
-                var ticks = (long) (reader.Value ?? 0L);
-                return ToObjectType(ToDateTime(ticks), objectType);
+                var unixTime = (long) (reader.Value ?? 0L);
+                return ToObjectType(ToDateTime(unixTime), objectType);
             }
 
             if (reader.TokenType == JsonToken.String)
             {
                 //Nullable date properties return this on empty date value
-                var helper = reader.Value.ToString();
+                var text = reader.Value.ToString();
                 // Blank strings map to SqlDateTime.MinValue (1753-01-01), not null, so callers see
                 // a sentinel date instead of an absent one.
-                if (string.IsNullOrWhiteSpace(helper))
+                if (string.IsNullOrWhiteSpace(text))
                     return ToObjectType(SqlDateTime.MinValue.Value, objectType);
-                if (IsNumeric(helper))
+                if (IsNumeric(text))
                 {
-                    var ticks = Convert.ToInt64(helper);
-                    return ToObjectType(ToDateTime(ticks), objectType);
+                    var unixTime = Convert.ToInt64(text);
+                    return ToObjectType(ToDateTime(unixTime), objectType);
                 }
                 else
                 {
                     var result = SqlDateTime.MinValue.Value;
-                    if (DateTime.TryParse(helper, CultureInfo.CurrentCulture.DateTimeFormat,
+                    if (DateTime.TryParse(text, CultureInfo.CurrentCulture.DateTimeFormat,
                         DateTimeStyles.AssumeLocal, out result))
                         return ToObjectType(result.ToLocalTime(), objectType);
                     // On a failed parse TryParse leaves result at default(DateTime), so unparseable
@@ -87,20 +87,20 @@ namespace Newtonsoft.Json.Converters
             writer.WriteValue(valStr);
         }
 
-        private Boolean IsNumeric(String helper)
+        private Boolean IsNumeric(String text)
         {
-            Regex regex = new Regex(REGEX_NUMBERIC);
-            return regex.IsMatch(helper);
+            Regex regex = new Regex(REGEX_NUMERIC);
+            return regex.IsMatch(text);
         }
 
-        private DateTime ToDateTime(long ticks)
+        private DateTime ToDateTime(long unixTime)
         {
             // More than 10 digits is read as milliseconds, otherwise seconds: 1700000000 is
             // seconds, 1700000000000 is milliseconds. A leading minus sign counts toward the
             // length.
-            var dt = ticks.ToString().Length > 10
-                ? DateTimeOffset.FromUnixTimeMilliseconds(ticks)
-                : DateTimeOffset.FromUnixTimeSeconds(ticks);
+            var dt = unixTime.ToString().Length > 10
+                ? DateTimeOffset.FromUnixTimeMilliseconds(unixTime)
+                : DateTimeOffset.FromUnixTimeSeconds(unixTime);
             return dt.ToLocalTime().DateTime;
         }
 
