@@ -364,8 +364,7 @@ namespace VelraTro.Security.Upstream.QG
 
         private async Task<UpstreamResultMessage> RequestServerCommon2(RequestData request, AuthInfo auth)
         {
-            var result = await RequestServer(request, auth);
-            return result;
+            return await RequestServer(request, auth);
         }
 
         private async Task<bool> RequestServerCommon(RequestData request, AuthInfo auth)
@@ -399,8 +398,7 @@ namespace VelraTro.Security.Upstream.QG
             // Sign is built after Corpsign is set, so the SHA-256 signature can cover Corpsign.
             requestInfo.Sign = EncriptionHelper.BuildSHA256Sign(requestInfo, auth.AppSecret);
             SetRequestProject(requestInfo, auth);
-            var result = await client.ExecuteAsyc<ResponseResult>(requestInfo, JsonSettings);
-            return result;
+            return await client.ExecuteAsyc<ResponseResult>(requestInfo, JsonSettings);
         }
 
         /// <summary>
